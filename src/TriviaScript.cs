@@ -103,6 +103,8 @@ public class TriviaScript : MonoBehaviour
 				break;
 		}
 		
+		if (GUI.Button(new Rect(Screen.width-185, Screen.height-70, 75, 50), ">"))
+			step++;
 		SkipButton("Q1");
 	}
 	
