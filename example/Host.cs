@@ -28,10 +28,11 @@ public static class Host
 	// One typed command, then the screen.
 	public static void Run(string line)
 	{
-		string[] word = line.Trim().Split(' ');
-		int frames = 0;
-		float x = 0;
-		string text = line.Trim().Substring(word[0].Length).Trim();
+		line = line.Trim();
+		string[] word = line.Split(' ');
+		string text = line.Substring(word[0].Length).Trim();
+		int frames;
+		float x;
 		GUI.Control button = GUI.drawn.Find(c => c.kind == "Button" && c.text == text);
 		if (word[0] == "click" && button != null)
 		{
@@ -46,7 +47,7 @@ public static class Host
 			Frames(frames);
 			Input.keys.Clear();
 		}
-		else if (line.Trim() == "press escape")
+		else if (line == "press escape")
 		{
 			Input.keyDown = KeyCode.Escape;
 			Frames(1);
