@@ -50,6 +50,7 @@ namespace UnityEngine
 			if (nextLevel == null)
 				return;
 			scene.Clear();
+			started.Clear();
 			routines.Clear();
 			touching.Clear();
 			Application.loadedLevelName = nextLevel;

@@ -85,7 +85,8 @@ namespace UnityEngine
 			System.Reflection.MethodInfo method = GetType().GetMethod(methodName);
 			if (method == null)
 				return;
-			Type type = method.GetParameters().Length == 0 ? null : method.GetParameters()[0].ParameterType;
+			System.Reflection.ParameterInfo[] parameters = method.GetParameters();
+			Type type = parameters.Length == 0 ? null : parameters[0].ParameterType;
 			object[] args = type == null ? null : new[] { value == null || type.IsInstanceOfType(value) ? value : Convert.ChangeType(value, type) };
 			if (method.Invoke(this, args) is IEnumerator routine)
 				Engine.StartCoroutine(this, routine);
