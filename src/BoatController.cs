@@ -28,19 +28,21 @@ public class BoatController : MonoBehaviour {
 		playing = true;
 	}
 	
-	public void FixedUpdate () {
+	public void Update () {
 		if(Input.GetKeyDown(KeyCode.Escape))
 			Application.Quit();
+	}
 
+	public void FixedUpdate () {
 		if(playing){
 			if(!isColliding) {
 				//Make boat move forward
 				rigidbody.velocity = transform.forward * speed;
 				
 				//Make boat head towards next mark position
-				Quaternion tarRot = Quaternion.LookRotation(new Vector3(target.position.x,0,target.position.z));
-				// Only x and z of the target are used, so the boat turns toward the mark's
-				// horizontal direction measured from the world origin, not from the boat.
+				Quaternion tarRot = Quaternion.LookRotation(new Vector3(target.position.x - transform.position.x,0,target.position.z - transform.position.z));
+				// Only x and z are used, so the boat turns toward the mark's horizontal direction
+				// measured from the boat.
 				transform.rotation = Quaternion.Slerp(transform.rotation,tarRot,Time.deltaTime * rotateSpeed);
 			}
 			Move();

@@ -20,9 +20,7 @@ public class Waves : MonoBehaviour {
 		if(activeWaves) {
 			transform.Rotate(0, rotateSpeed,0);
 			
-			// Uses the fixed step rather than the frame time, so wave speed changes with frame
-			// rate.
-			scaleSpeed += Time.fixedDeltaTime;
+			scaleSpeed += Time.deltaTime;
 			// The sine term keeps the added scale between 1 and 3, so the water never shrinks
 			// below its starting size plus one.
 			transform.localScale = new Vector3(initialScale.x + (Mathf.Sin(scaleSpeed)+2),1,initialScale.z + ((Mathf.Sin(scaleSpeed)+2)));

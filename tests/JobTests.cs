@@ -120,9 +120,10 @@ public class JobTests
 		Assert.Equal(500, boat.speed);
 		More("wait 1");
 		Assert.Equal(100, boat.speed);
-		Boat.position = new Vector3(0, 16, Boat.position.z);
+		Boat.position = new Vector3(-100, 16, Boat.position.z);
 		More("wait 50");
 		Assert.Equal(15.1f, Boat.position.y, 0.05f);
+		Assert.InRange(Boat.localEulerAngles.y, 1, 5);
 	}
 
 	[Theory]
