@@ -8,10 +8,10 @@ public class BoatController : MonoBehaviour {
 	public float speed;
 	public float smoothSpeed, rotateSpeed,turnSpeed,torque;
 	
-	private float positionY;
+	private float velocityY;
 	private bool isColliding;
 	private Transform boatModel;
-	private float boatY;	
+	private float yawVelocity;	
 	public bool playing, isGameOver;
 	public GameObject barrelObject;
 	public AudioClip rockCrash;
@@ -104,16 +104,16 @@ public class BoatController : MonoBehaviour {
 
 	public void BoatBalance() {
 		//Prevent the boat from becoming unbalanced (changing it's Y value)
-		float smoothY = Mathf.SmoothDamp(transform.position.y, 15.1f, ref positionY, smoothSpeed);
+		float smoothY = Mathf.SmoothDamp(transform.position.y, 15.1f, ref velocityY, smoothSpeed);
 		transform.position = new Vector3(transform.position.x,smoothY,transform.position.z);
 		
 		// Euler y wraps from 0 to 360, so small yaw on either side of zero is eased back
 		// separately: toward 0 from above, toward 360 from below.
 		if(boatModel.localEulerAngles.y > 0 && boatModel.localEulerAngles.y < 2){
-			smoothY = Mathf.SmoothDamp(boatModel.localEulerAngles.y, 0, ref boatY, 0.001f);
+			smoothY = Mathf.SmoothDamp(boatModel.localEulerAngles.y, 0, ref yawVelocity, 0.001f);
 			boatModel.localEulerAngles = new Vector3(boatModel.localEulerAngles.x, smoothY, boatModel.localEulerAngles.z);
 		} else if(boatModel.localEulerAngles.y > 358){
-			smoothY = Mathf.SmoothDamp(boatModel.localEulerAngles.y, 360, ref boatY, 0.001f);
+			smoothY = Mathf.SmoothDamp(boatModel.localEulerAngles.y, 360, ref yawVelocity, 0.001f);
 			boatModel.localEulerAngles = new Vector3(boatModel.localEulerAngles.x, smoothY, boatModel.localEulerAngles.z);
 		}
 	}
