@@ -151,7 +151,7 @@ public class BoatController : MonoBehaviour {
 			boatModel.localEulerAngles =  new Vector3(boatModel.localEulerAngles.x, boatModel.localEulerAngles.y - 0.1f, boatModel.localEulerAngles.z);
 		}
 		if (boatModel.localEulerAngles.y <= 1.1f) {
-			boatModel.localEulerAngles =  new Vector3(boatModel.localEulerAngles.x, boatModel.localEulerAngles.y + -0.1f, boatModel.localEulerAngles.z);
+			boatModel.localEulerAngles =  new Vector3(boatModel.localEulerAngles.x, boatModel.localEulerAngles.y - 0.1f, boatModel.localEulerAngles.z);
 		}
 	}
 
