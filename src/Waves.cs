@@ -7,14 +7,11 @@ public class Waves : MonoBehaviour {
 	public float scaleSpeed;
 	public Vector3 initialScale;
 	
-	private bool activeWaves;
-	
 	/// <summary>
 	/// Waves start active; only the Stop message from the finish freezes them.
 	/// </summary>
-	public Waves() {
-		activeWaves = true;	
-	}
+	private bool activeWaves = true;
+	
 	// Update is called once per frame
 	public void Update () {
 		if(activeWaves) {
