@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class GUIControl : MonoBehaviour {
 
 	public float score;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class GeoScript : MonoBehaviour
 {
 	public GUISkin customSkin;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class MainMenuScript : MonoBehaviour {
 	
 	public GUISkin customSkin;

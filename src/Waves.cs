@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class Waves : MonoBehaviour {
 
 	public float rotateSpeed;
